@@ -9,9 +9,15 @@ namespace WBuildtime.Tests
 {
     public class WbuildtimeTests
     {
-        static RichTextBox Message(params string[] args)
+        // Each form is disposed at once, so that none is left open beside the window of the OK button's test.
+        static string[] Message(out Color color, params string[] args)
         {
-            return new Wbuildtime(args).Controls.OfType<RichTextBox>().Single();
+            using (Wbuildtime form = new Wbuildtime(args))
+            {
+                RichTextBox box = form.Controls.OfType<RichTextBox>().Single();
+                color = box.ForeColor;
+                return box.Lines;
+            }
         }
 
         // The build time expected is derived from the "End time" line the form printed, so no test depends on timing.
@@ -27,20 +33,22 @@ namespace WBuildtime.Tests
         [Fact]
         public void ShowsBuildTimeOfOneDigitHourWithProject()
         {
-            RichTextBox box = Message("9:05:03.12", "MyProject");
-            Assert.Equal(Color.Green, box.ForeColor);
-            AssertTimes(box.Lines, "09:05:03");
-            Assert.Equal("Project: MyProject", box.Lines[3]);
+            Color color;
+            string[] lines = Message(out color, "9:05:03.12", "MyProject");
+            Assert.Equal(Color.Green, color);
+            AssertTimes(lines, "09:05:03");
+            Assert.Equal("Project: MyProject", lines[3]);
         }
 
         [Fact]
         public void TwoDigitHourBuildCrossingMidnightAddsADay()
         {
             // Unless the test ends at 23:59:59 itself, the end time lies before 23:59:59 and the difference wraps.
-            RichTextBox box = Message("23:59:59.99");
-            Assert.Equal(Color.Green, box.ForeColor);
-            AssertTimes(box.Lines, "23:59:59");
-            Assert.DoesNotContain(box.Lines, line => line.StartsWith("Project"));
+            Color color;
+            string[] lines = Message(out color, "23:59:59.99");
+            Assert.Equal(Color.Green, color);
+            AssertTimes(lines, "23:59:59");
+            Assert.DoesNotContain(lines, line => line.StartsWith("Project"));
         }
 
         [Theory]
@@ -63,26 +71,30 @@ namespace WBuildtime.Tests
         [InlineData("12:00:0a.00")]
         public void WrongParameterShowsRedHelp(string time)
         {
-            RichTextBox box = Message(time == null ? new string[0] : new[] { time, "MyProject" });
-            Assert.Equal(Color.Red, box.ForeColor);
-            Assert.StartsWith("Wrong parameter", box.Text);
+            Color color;
+            string[] lines = Message(out color, time == null ? new string[0] : new[] { time, "MyProject" });
+            Assert.Equal(Color.Red, color);
+            Assert.Equal("Wrong parameter", lines[0]);
         }
 
         [Fact]
         public void OKButtonEndsTheProgram()
         {
-            Thread program = new Thread(() => typeof(Wbuildtime).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "9:05:03.12" } }));
+            Thread program = new Thread(() =>
+            {
+                // Once the window waits for input, its OK button is clicked on the window's own thread.
+                EventHandler click = null;
+                click = (sender, e) =>
+                {
+                    Application.Idle -= click;
+                    Application.OpenForms.OfType<Wbuildtime>().Single().Controls.OfType<Button>().Single().PerformClick();
+                };
+                Application.Idle += click;
+                typeof(Wbuildtime).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "9:05:03.12" } });
+            });
             program.IsBackground = true;
             program.SetApartmentState(ApartmentState.STA);
             program.Start();
-            Form form = null;
-            for (int i = 0; i < 300 && form == null; i++)
-            {
-                Thread.Sleep(100);
-                form = Application.OpenForms.OfType<Wbuildtime>().FirstOrDefault(shown => shown.Visible);
-            }
-            Assert.NotNull(form);
-            form.Invoke(new Action(() => form.Controls.OfType<Button>().Single().PerformClick()));
             Assert.True(program.Join(30000), "the program still runs after OK was clicked");
         }
     }
