@@ -32,7 +32,8 @@ namespace WBuildtime         // 將我們自訂的類別都放在 WBuildtime 命
             else
             {
                 // The shortest accepted form, "H:MM:SS", is 7 characters long. This guard keeps
-                // the index reads in the one-digit branch in range.
+                // the index reads in the one-digit branch in range; the two-digit branch checks
+                // for its eighth character itself.
                 if (args[0].Length < 7)
                 { IsValidtime = false; }
                 else
@@ -121,15 +122,15 @@ namespace WBuildtime         // 將我們自訂的類別都放在 WBuildtime 命
             {
                 //hour
                 T = Thisargs[0][0] - '0';
-                // Subtracting '0' gives a negative number for characters below '0', and only the
-                // upper bound is tested here.
-                if (T > 9) return false;
+                // Subtracting '0' gives a negative number for characters below '0', so each digit
+                // is tested against both bounds.
+                if (T < 0 || T > 9) return false;
                 AdjustArgs[0] = T;
                 //min
                 T = Thisargs[0][2] - '0';
                 Time = Thisargs[0][3] - '0';
-                if (T > 5) return false;
-                if (Time > 9) return false;
+                if (T < 0 || T > 5) return false;
+                if (Time < 0 || Time > 9) return false;
                 T *= 10;
                 T += Time;
                 AdjustArgs[1] = T;
@@ -137,8 +138,8 @@ namespace WBuildtime         // 將我們自訂的類別都放在 WBuildtime 命
                 if (Thisargs[0][4] != ':') return false;
                 T = Thisargs[0][5] - '0';
                 Time = Thisargs[0][6] - '0';
-                if (T > 5) return false;
-                if (Time > 9) return false;
+                if (T < 0 || T > 5) return false;
+                if (Time < 0 || Time > 9) return false;
                 T *= 10;
                 T += Time;
                 AdjustArgs[2] = T;
@@ -149,8 +150,8 @@ namespace WBuildtime         // 將我們自訂的類別都放在 WBuildtime 命
                 //hour
                 T = Thisargs[0][0] - '0';
                 Time = Thisargs[0][1] - '0';
-                if (T > 2) return false;
-                if (Time > 9) return false;
+                if (T < 0 || T > 2) return false;
+                if (Time < 0 || Time > 9) return false;
                 T *= 10;
                 T += Time;
                 // The tens digit may be 2 while the units digit is up to 9, so values from 24 to
@@ -160,17 +161,17 @@ namespace WBuildtime         // 將我們自訂的類別都放在 WBuildtime 命
                 //min
                 T = Thisargs[0][3] - '0';
                 Time = Thisargs[0][4] - '0';
-                if (T > 5) return false;
-                if (Time > 9) return false;
+                if (T < 0 || T > 5) return false;
+                if (Time < 0 || Time > 9) return false;
                 T *= 10;
                 T += Time;
                 AdjustArgs[1] = T;
                 //sec
-                if (Thisargs[0][5] != ':') return false;
+                if (Thisargs[0][5] != ':' || Thisargs[0].Length < 8) return false;
                 T = Thisargs[0][6] - '0';
                 Time = Thisargs[0][7] - '0';
-                if (T > 5) return false;
-                if (Time > 9) return false;
+                if (T < 0 || T > 5) return false;
+                if (Time < 0 || Time > 9) return false;
                 T *= 10;
                 T += Time;
                 AdjustArgs[2] = T;

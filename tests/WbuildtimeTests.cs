@@ -63,6 +63,7 @@ namespace WBuildtime.Tests
         [InlineData("9:00:0a.00")]      // second units over 9
         [InlineData("30:00:00.00")]     // hour tens over 2
         [InlineData("1a:00:00.00")]     // hour units over 9
+        [InlineData(" 9:05:03.12")]     // hour tens below '0': %time% pads a one-digit hour with a space
         [InlineData("24:00:00.00")]     // hour over 23
         [InlineData("12:60:00.00")]
         [InlineData("12:0a:00.00")]
