@@ -14,15 +14,13 @@ namespace WBuildtime         // 將我們自訂的類別都放在 WBuildtime 命
         private System.Windows.Forms.Button OKbutton;     // 定義按鈕物件為私有變數
         public int[] AdjustArgs = new int[3];
 
-        public Wbuildtime(string[] Args)         // Wbuildtime 類別建構函式
+        public Wbuildtime(string[] args)         // Wbuildtime 類別建構函式
         {
-            string[] args;
             bool IsZeroMinute = false;
             bool IsValidtime = true;
             InitializeComponent();
 
 
-            args = Args;
             // The sound plays even when the arguments are invalid.
             SystemSounds.Asterisk.Play();
             if (args.Length < 1)
