@@ -16,7 +16,7 @@ namespace WBuildtime         // 將我們自訂的類別都放在 WBuildtime 命
 
         public Wbuildtime(string[] args)         // Wbuildtime 類別建構函式
         {
-            bool IsZeroMinute = false;
+            bool IsHourZeroPadded = false;
             bool IsValidtime = true;
             InitializeComponent();
 
@@ -69,8 +69,8 @@ namespace WBuildtime         // 將我們自訂的類別都放在 WBuildtime 命
                     // "09:05:03".
                     if (args[0][1] == ':')
                     {
-                        if (IsZeroMinute == false) MessagerichTextBox.Text += "0";
-                        IsZeroMinute = true;
+                        if (IsHourZeroPadded == false) MessagerichTextBox.Text += "0";
+                        IsHourZeroPadded = true;
                     }
                     MessagerichTextBox.Text += args[0][i];
                 }
